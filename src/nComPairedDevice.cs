@@ -85,7 +85,7 @@ namespace ControlLibrary_nComWizardPairedDevice
             InitializeComponent();
             _screenScaling = screenScaling;
 
-            labelList.BorderStyle = BorderStyle.None; ;
+            labelList.BorderStyle = BorderStyle.None;
             buttonErase.FlatAppearance.BorderSize = 0;
             // -1 means no tag has been assigned yet.
             controlTag = -1;
